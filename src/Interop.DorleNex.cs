@@ -55,6 +55,23 @@ namespace DorleNex
 	public delegate void _IGardavanPracticalPrinterEvents_TicketRemovedEventHandler ();
 	
 	/// <summary>
+	/// The events of the printer object. A runtime finds the provider that carries them through
+	/// the ComEventInterface attribute.
+	/// </summary>
+	[ComEventInterface(typeof(_IGardavanPracticalPrinterEvents), typeof(_IGardavanPracticalPrinterEvents_EventProvider))]
+	[TypeLibType(TypeLibTypeFlags.FHidden)]
+	[ComVisible(false)]
+	public interface _IGardavanPracticalPrinterEvents_Event
+	{
+		event _IGardavanPracticalPrinterEvents_DisplayModemLineStatusEventHandler DisplayModemLineStatus;
+		event _IGardavanPracticalPrinterEvents_DisplayPrinterStatusEventHandler DisplayPrinterStatus;
+		event _IGardavanPracticalPrinterEvents_DisplayPrintCounterEventHandler DisplayPrintCounter;
+		event _IGardavanPracticalPrinterEvents_DisplayTicketPrintDoneEventHandler DisplayTicketPrintDone;
+		event _IGardavanPracticalPrinterEvents_DisplayErrorEventHandler DisplayError;
+		event _IGardavanPracticalPrinterEvents_TicketRemovedEventHandler TicketRemoved;
+	}
+	
+	/// <summary>
 	/// Receives the COM callbacks for the printer events. One instance is created per subscribed
 	/// handler, and only one of its six delegate fields is ever set, by the add_ method that
 	/// created it.
@@ -564,6 +581,27 @@ namespace DorleNex
 		[DispId(13)]
 		void InitializeObjectEx([In, MarshalAs(UnmanagedType.Interface)] GardavanPracticalPrinterInitParam Param);
 	}
+	
+	/// <summary>
+	/// The interface callers create the printer through: new GardavanPracticalPrinter() creates
+	/// the coclass.
+	/// </summary>
+	[ComImport]
+	[Guid("F02240A9-3922-466E-9664-BBB55E27EDF4")]
+	[CoClass(typeof(GardavanPracticalPrinterClass))]
+	public interface GardavanPracticalPrinter : IGardavanPracticalPrinter, _IGardavanPracticalPrinterEvents_Event
+	{
+	}
+	
+	/// <summary>
+	/// The parameter object InitializeObjectEx takes, created with new GardavanPracticalPrinterInitParam().
+	/// </summary>
+	[ComImport]
+	[Guid("6B1E2D4A-93C7-4F5E-A0D8-2C7B94E1F356")]
+	[CoClass(typeof(GardavanPracticalPrinterInitParamClass))]
+	public interface GardavanPracticalPrinterInitParam
+	{
+	}
 	#endregion
 
 	#region Interface definitions
@@ -670,6 +708,23 @@ namespace DorleNex
 		
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		public virtual extern void Fire_TicketRemovedI();
+		
+		public virtual extern event _IGardavanPracticalPrinterEvents_DisplayModemLineStatusEventHandler DisplayModemLineStatus;
+		public virtual extern event _IGardavanPracticalPrinterEvents_DisplayPrinterStatusEventHandler DisplayPrinterStatus;
+		public virtual extern event _IGardavanPracticalPrinterEvents_DisplayPrintCounterEventHandler DisplayPrintCounter;
+		public virtual extern event _IGardavanPracticalPrinterEvents_DisplayTicketPrintDoneEventHandler DisplayTicketPrintDone;
+		public virtual extern event _IGardavanPracticalPrinterEvents_DisplayErrorEventHandler DisplayError;
+		public virtual extern event _IGardavanPracticalPrinterEvents_TicketRemovedEventHandler TicketRemoved;
+	}
+	
+	/// <summary>
+	/// The coclass that creating an init parameter object instantiates.
+	/// </summary>
+	[ComImport, Guid("D47A8C13-5E2B-4A96-B1F0-7E3C6A95D821")]
+	[ClassInterface(ClassInterfaceType.None)]
+	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
+	public class GardavanPracticalPrinterInitParamClass : GardavanPracticalPrinterInitParam
+	{
 	}
 	
 	#endregion
