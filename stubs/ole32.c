@@ -102,6 +102,8 @@ static void print_line(const char *format, int a, int b, int c)
 	fflush(stdout);
 }
 
+static uint32_t hold(Printer *p) { return __atomic_add_fetch(&p->refs, 1, __ATOMIC_SEQ_CST); }
+
 static HRESULT query(Printer *p, const GUID *iid, void **out)
 {
 	if (same(iid, &IID_IUnknown) || same(iid, &IID_IGardavanPracticalPrinter))
@@ -114,7 +116,7 @@ static HRESULT query(Printer *p, const GUID *iid, void **out)
 		*out = NULL;
 		return E_NOINTERFACE;
 	}
-	__atomic_add_fetch(&p->refs, 1, __ATOMIC_SEQ_CST);
+	hold(p);
 	return S_OK;
 }
 
@@ -134,7 +136,7 @@ static uint32_t unref(Printer *p)
 
 #define UNKNOWN(field) \
 	static HRESULT field##_query(void *self, const GUID *iid, void **out) { return query(FROM(self, field), iid, out); } \
-	static uint32_t field##_addref(void *self) { return __atomic_add_fetch(&FROM(self, field)->refs, 1, __ATOMIC_SEQ_CST); } \
+	static uint32_t field##_addref(void *self) { return hold(FROM(self, field)); } \
 	static uint32_t field##_release(void *self) { return unref(FROM(self, field)); }
 UNKNOWN(printer)
 UNKNOWN(intern)
@@ -267,7 +269,7 @@ static HRESULT FindConnectionPoint(void *self, const GUID *iid, void **out)
 		return CONNECT_E_NOCONNECTION;
 	}
 	*out = &p->point;
-	__atomic_add_fetch(&p->refs, 1, __ATOMIC_SEQ_CST);
+	hold(p);
 	return S_OK;
 }
 
@@ -278,10 +280,10 @@ static HRESULT point_query(void *self, const GUID *iid, void **out)
 		return E_NOINTERFACE;
 	}
 	*out = self;
-	__atomic_add_fetch(&FROM(self, point)->refs, 1, __ATOMIC_SEQ_CST);
+	hold(FROM(self, point));
 	return S_OK;
 }
-static uint32_t point_addref(void *self) { return __atomic_add_fetch(&FROM(self, point)->refs, 1, __ATOMIC_SEQ_CST); }
+static uint32_t point_addref(void *self) { return hold(FROM(self, point)); }
 static uint32_t point_release(void *self) { return unref(FROM(self, point)); }
 
 static HRESULT Advise(void *self, Unk *unk, uint32_t *cookie)
