@@ -90,40 +90,40 @@ namespace DorleNex
 		/// Advise cookie for this sink, which Unadvise needs to disconnect it.
 		/// </summary>
 		public int m_dwCookie = 0;
-		public void DisplayModemLineStatus([In, MarshalAs(UnmanagedType.I4)] int a, [In, MarshalAs(UnmanagedType.BStr)] string b)
+		public void DisplayModemLineStatus([In, MarshalAs(UnmanagedType.I4)] int Status, [In, MarshalAs(UnmanagedType.BStr)] string Statusdescription)
 		{
 			// A callback for an event this helper was not created for arrives with a null delegate
 			// and is ignored. That happens because every advised sink receives all six events.
 			if (m_DisplayModemLineStatusDelegate != null)
-				m_DisplayModemLineStatusDelegate(a , b );
+				m_DisplayModemLineStatusDelegate(Status, Statusdescription);
 			else
 				return;
 		}
-		public void DisplayPrinterStatus([In, MarshalAs(UnmanagedType.I4)] int a, [In, MarshalAs(UnmanagedType.BStr)] string b)
+		public void DisplayPrinterStatus([In, MarshalAs(UnmanagedType.I4)] int Status, [In, MarshalAs(UnmanagedType.BStr)] string Statusdescription)
 		{
 			if (m_DisplayPrinterStatusDelegate != null)
-				m_DisplayPrinterStatusDelegate(a , b );
+				m_DisplayPrinterStatusDelegate(Status, Statusdescription);
 			else
 				return;
 		}
-		public void DisplayPrintCounter([In, MarshalAs(UnmanagedType.I4)] int a, [In, MarshalAs(UnmanagedType.I4)] int b)
+		public void DisplayPrintCounter([In, MarshalAs(UnmanagedType.I4)] int Auftragsnummer, [In, MarshalAs(UnmanagedType.I4)] int Count)
 		{
 			if (m_DisplayPrintCounterDelegate != null)
-				m_DisplayPrintCounterDelegate(a , b );
+				m_DisplayPrintCounterDelegate(Auftragsnummer, Count);
 			else
 				return;
 		}
-		public void DisplayTicketPrintDone([In, MarshalAs(UnmanagedType.I4)] int a)
+		public void DisplayTicketPrintDone([In, MarshalAs(UnmanagedType.I4)] int Auftragsnummer)
 		{
 			if (m_DisplayTicketPrintDoneDelegate != null)
-				m_DisplayTicketPrintDoneDelegate(a );
+				m_DisplayTicketPrintDoneDelegate(Auftragsnummer);
 			else
 				return;
 		}
-		public void DisplayError([In, MarshalAs(UnmanagedType.I4)] int a, [In, MarshalAs(UnmanagedType.BStr)] string b)
+		public void DisplayError([In, MarshalAs(UnmanagedType.I4)] int ErrorNo, [In, MarshalAs(UnmanagedType.BStr)] string Description)
 		{
 			if (m_DisplayErrorDelegate != null)
-				m_DisplayErrorDelegate(a , b );
+				m_DisplayErrorDelegate(ErrorNo, Description);
 			else
 				return;
 		}
