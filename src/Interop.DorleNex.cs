@@ -96,43 +96,31 @@ namespace DorleNex
 			// and is ignored. That happens because every advised sink receives all six events.
 			if (m_DisplayModemLineStatusDelegate != null)
 				m_DisplayModemLineStatusDelegate(Status, Statusdescription);
-			else
-				return;
 		}
 		public void DisplayPrinterStatus([In, MarshalAs(UnmanagedType.I4)] int Status, [In, MarshalAs(UnmanagedType.BStr)] string Statusdescription)
 		{
 			if (m_DisplayPrinterStatusDelegate != null)
 				m_DisplayPrinterStatusDelegate(Status, Statusdescription);
-			else
-				return;
 		}
 		public void DisplayPrintCounter([In, MarshalAs(UnmanagedType.I4)] int Auftragsnummer, [In, MarshalAs(UnmanagedType.I4)] int Count)
 		{
 			if (m_DisplayPrintCounterDelegate != null)
 				m_DisplayPrintCounterDelegate(Auftragsnummer, Count);
-			else
-				return;
 		}
 		public void DisplayTicketPrintDone([In, MarshalAs(UnmanagedType.I4)] int Auftragsnummer)
 		{
 			if (m_DisplayTicketPrintDoneDelegate != null)
 				m_DisplayTicketPrintDoneDelegate(Auftragsnummer);
-			else
-				return;
 		}
 		public void DisplayError([In, MarshalAs(UnmanagedType.I4)] int ErrorNo, [In, MarshalAs(UnmanagedType.BStr)] string Description)
 		{
 			if (m_DisplayErrorDelegate != null)
 				m_DisplayErrorDelegate(ErrorNo, Description);
-			else
-				return;
 		}
 		public void TicketRemoved()
 		{
 			if (m_TicketRemovedDelegate != null)
 				m_TicketRemovedDelegate();
-			else
-				return;
 		}
 		internal _IGardavanPracticalPrinterEvents_SinkHelper()
 		{
