@@ -152,14 +152,12 @@ namespace DorleNex
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint tmp = null;
 			// Identifies the event interface whose connection point FindConnectionPoint looks up
 			// in the container.
-			Guid g = new Guid(new Byte[] { 0xf2, 0x20, 0x4f, 0x5c, 0x48, 0xb7, 0x1e, 0x4c, 0x9c, 0xac, 0x4f, 0x6b, 0x19, 0xc4, 0xac, 0x44});
+			Guid g = typeof(_IGardavanPracticalPrinterEvents).GUID;
 			// The connection point found here is shared by every sink helper this provider
 			// creates; each helper gets its own Advise on it.
-			m_ConnectionPointContainer.FindConnectionPoint(ref  g, out tmp );
-			m_ConnectionPoint = (IConnectionPoint) tmp;
+			m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new ArrayList();
 		}
 		
