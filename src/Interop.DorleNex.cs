@@ -172,16 +172,13 @@ namespace DorleNex
 				// one is removed. Both cases lead here into Init.
 				if (m_ConnectionPoint == null)
 					Init();
-				int cookie = 0;
 				_IGardavanPracticalPrinterEvents_SinkHelper helper = new _IGardavanPracticalPrinterEvents_SinkHelper();
 				// Each handler gets its own sink helper and its own Advise cookie, so one COM
 				// callback reaches only the delegate stored in that helper. Advise runs before the
 				// helper is added to the list, so if Advise throws, nothing is recorded and the
-				// lock is still released by the finally block.
-				m_ConnectionPoint.Advise(helper, out  cookie);
-				// The cookie must be kept with the helper because Unadvise needs it to detach
-				// exactly this sink.
-				helper.m_dwCookie = cookie;
+				// lock is still released by the finally block. The cookie is kept in the helper
+				// because Unadvise needs it to detach exactly this sink.
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_DisplayModemLineStatusDelegate = d;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -241,10 +238,8 @@ namespace DorleNex
 				Monitor.Enter(this);
 				if (m_ConnectionPoint == null)
 					Init();
-				int cookie = 0;
 				_IGardavanPracticalPrinterEvents_SinkHelper helper = new _IGardavanPracticalPrinterEvents_SinkHelper();
-				m_ConnectionPoint.Advise(helper, out  cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_DisplayPrinterStatusDelegate = d;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -293,10 +288,8 @@ namespace DorleNex
 				Monitor.Enter(this);
 				if (m_ConnectionPoint == null)
 					Init();
-				int cookie = 0;
 				_IGardavanPracticalPrinterEvents_SinkHelper helper = new _IGardavanPracticalPrinterEvents_SinkHelper();
-				m_ConnectionPoint.Advise(helper, out  cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_DisplayPrintCounterDelegate = d;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -345,10 +338,8 @@ namespace DorleNex
 				Monitor.Enter(this);
 				if (m_ConnectionPoint == null)
 					Init();
-				int cookie = 0;
 				_IGardavanPracticalPrinterEvents_SinkHelper helper = new _IGardavanPracticalPrinterEvents_SinkHelper();
-				m_ConnectionPoint.Advise(helper, out  cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_DisplayTicketPrintDoneDelegate = d;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -397,10 +388,8 @@ namespace DorleNex
 				Monitor.Enter(this);
 				if (m_ConnectionPoint == null)
 					Init();
-				int cookie = 0;
 				_IGardavanPracticalPrinterEvents_SinkHelper helper = new _IGardavanPracticalPrinterEvents_SinkHelper();
-				m_ConnectionPoint.Advise(helper, out  cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_DisplayErrorDelegate = d;
 				m_aEventSinkHelpers.Add(helper);
 			}
@@ -449,10 +438,8 @@ namespace DorleNex
 				Monitor.Enter(this);
 				if (m_ConnectionPoint == null)
 					Init();
-				int cookie = 0;
 				_IGardavanPracticalPrinterEvents_SinkHelper helper = new _IGardavanPracticalPrinterEvents_SinkHelper();
-				m_ConnectionPoint.Advise(helper, out  cookie);
-				helper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
 				helper.m_TicketRemovedDelegate = d;
 				m_aEventSinkHelpers.Add(helper);
 			}
