@@ -723,8 +723,7 @@ namespace DorleNex
 	}
 	
 	/// <summary>
-	/// Error codes run from 0 for success up to 11. OBJ_CREATETHREADFAILED is written in hex but
-	/// equals 6.
+	/// Error codes run from 0 for success up to 11.
 	/// </summary>
 	public enum OBJErrorTypes
 	{
@@ -734,7 +733,7 @@ namespace DorleNex
 		OBJ_SETCOMMSTATEFAILED = 3,
 		OBJ_READFILEFAILED = 4,
 		OBJ_WORKTHREADEXECUTIONFAILED = 5,
-		OBJ_CREATETHREADFAILED = 0x00000006,
+		OBJ_CREATETHREADFAILED = 6,
 		OBJ_UNINITIALIZED = 7,
 		OBJ_SETCOMMMASKFAILED = 8,
 		OBJ_GETMODEMSTATUSFAILED = 9,
